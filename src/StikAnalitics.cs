@@ -1,0 +1,139 @@
+using UnityEngine;
+using OSM;
+
+/// <summary>
+/// Reports the first five mini-missions to analytics and shows an ad after each mission ends.
+/// </summary>
+public class StikAnalitics : MonoBehaviour
+{
+    private const int MaxCount = 5;
+    public static int osmNumMussion;
+
+    private enum State
+    {
+        NONE,
+        START,
+        COMPLETE,
+        CANCEL,
+        FAIL,
+        ABANDONED
+    }
+
+    private State curState;
+
+    void Start()
+    {
+        if (!Check())
+        {
+            Bind(true);
+        }
+    }
+
+    void Remove()
+    {
+        Bind(false);
+        Destroy(this, 1f);
+    }
+
+    bool Check()
+    {
+        // Past the limit the component unhooks itself, so later missions stop being counted.
+        if (osmNumMussion >= MaxCount)
+        {
+            Remove();
+        }
+        return (osmNumMussion >= MaxCount);
+    }
+
+    void Bind(bool state)
+    {
+        // Handlers are always removed first so a repeated Bind(true) cannot subscribe twice.
+        OSM.OSMMissionControl.MissionStart -= SendStart;
+        OSM.OSMMissionControl.MissionFail -= SendFail;
+        OSM.OSMMissionControl.MissionCancel -= SendCancel;
+        OSM.OSMMissionControl.MissionComplete -= SendComplete;
+        if (state)
+        {
+            OSM.OSMMissionControl.MissionStart += SendStart;
+            OSM.OSMMissionControl.MissionFail += SendFail;
+            OSM.OSMMissionControl.MissionCancel += SendCancel;
+            OSM.OSMMissionControl.MissionComplete += SendComplete;
+        }
+    }
+
+    void SendStart(OSMMissionInfo d)
+    {
+        // Ads are paused while a mission runs; cancel re-enables them at once, complete and fail
+        // after the delayed ad.
+        AdGenerator.I.Stop = true;
+        if (Check())
+        {
+            return;
+        }
+        // The counter is static, so the five-mission limit holds across scenes and instances.
+        osmNumMussion++;
+        curState = State.START;
+        SendMessage();
+    }
+
+    void SendMessage()
+    {
+        string m = "MiniMission " + osmNumMussion + " " + curState;
+        UserAnalytics.PushMessageSent(m);
+    }
+
+    void ShowAD()
+    {
+        AdGenerator.I.ShowAnyAD(false, -1);
+        AdGenerator.I.Stop = false;
+    }
+
+    void SendCancel()
+    {
+        AdGenerator.I.Stop = false;
+        if (Check())
+        {
+            return;
+        }
+        curState = State.CANCEL;
+        SendMessage();
+    }
+
+    void SendComplete(OSMMissionInfo d)
+    {
+        // The ad is scheduled before the limit check, so it still shows after reporting has
+        // stopped.
+        Invoke("ShowAD", 1.5f);
+        if (Check())
+        {
+            return;
+        }
+        curState = State.COMPLETE;
+        SendMessage();
+    }
+
+    void SendFail()
+    {
+        Invoke("ShowAD", 1.5f);
+        if (Check())
+        {
+            return;
+        }
+        curState = State.FAIL;
+        SendMessage();
+    }
+
+    void OnDestroy()
+    {
+        if (Check())
+        {
+            return;
+        }
+        // Leaving during a running mission is reported as ABANDONED.
+        if (curState == State.START)
+        {
+            curState = State.ABANDONED;
+            SendMessage();
+        }
+    }
+}
