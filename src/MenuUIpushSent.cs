@@ -1,0 +1,5 @@
+public enum MenuUIpushSent
+{
+    Map,
+    Settings
+}
