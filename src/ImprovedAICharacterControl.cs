@@ -14,7 +14,7 @@ public class ImprovedAICharacterControl : MonoBehaviour
     public TypeAITarget AITypeTarget;
     public bool autoStopDisable;
     public MovementType TypeMove;
-    public float walkSpeed = 1.5f;
+    private const float WalkSpeed = 1.5f;
     private Transform target;
     private bool moving;
 
@@ -41,7 +41,7 @@ public class ImprovedAICharacterControl : MonoBehaviour
         }
         Vector3 goal = target.position;
         transform.LookAt(new Vector3(goal.x, transform.position.y, goal.z));
-        transform.position = Vector3.MoveTowards(transform.position, goal, walkSpeed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, goal, WalkSpeed * Time.deltaTime);
         if (!autoStopDisable && Vector3.Distance(transform.position, goal) == 0f)
         {
             Stop();

@@ -5,7 +5,7 @@ public class AdGenerator
 {
     public static readonly AdGenerator I = new AdGenerator();
 
-    /// <summary>Pauses the service's own ad timer; ShowAnyAD still shows.</summary>
+    /// <summary>Set while the service's own ads wait; ShowAnyAD still shows.</summary>
     public bool Stop;
     public int Shown;
 
