@@ -38,11 +38,11 @@ public class StikAnalitics : MonoBehaviour
     bool Check()
     {
         // Past the limit the component unhooks itself, so later missions stop being counted.
-        if (osmNumMussion >= MaxCount)
+        if (osmNumMussion >= MaxCount && curState != State.START)
         {
             Remove();
         }
-        return (osmNumMussion >= MaxCount);
+        return (osmNumMussion >= MaxCount && curState != State.START);
     }
 
     void Bind(bool state)
@@ -63,13 +63,13 @@ public class StikAnalitics : MonoBehaviour
 
     void SendStart(OSMMissionInfo d)
     {
-        // Ads are paused while a mission runs; cancel re-enables them at once, complete and fail
-        // after the delayed ad.
-        AdGenerator.I.Stop = true;
         if (Check())
         {
             return;
         }
+        // Ads are paused while a mission runs; cancel re-enables them at once, complete and fail
+        // after the delayed ad.
+        AdGenerator.I.Stop = true;
         // The counter is static, so the five-mission limit holds across scenes and instances.
         osmNumMussion++;
         curState = State.START;
@@ -101,8 +101,6 @@ public class StikAnalitics : MonoBehaviour
 
     void SendComplete(OSMMissionInfo d)
     {
-        // The ad is scheduled before the limit check, so it still shows after reporting has
-        // stopped.
         Invoke("ShowAD", 1.5f);
         if (Check())
         {
@@ -125,6 +123,7 @@ public class StikAnalitics : MonoBehaviour
 
     void OnDestroy()
     {
+        Bind(false);
         if (Check())
         {
             return;

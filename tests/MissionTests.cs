@@ -40,8 +40,16 @@ public class MissionTests : SceneTest
         OSMMissionControl.StartMission(new OSMMissionInfo());
         Object.Destroy(go);
         Frames(1);
+        new GameObject("Analytics").AddComponent<StikAnalitics>();
+        Frames(1);
+        OSMMissionControl.StartMission(new OSMMissionInfo());
+        OSMMissionControl.CompleteMission();
+        Frames(16);
+        OSMMissionControl.StartMission(new OSMMissionInfo());
+        Assert.False(AdGenerator.I.Stop);
         Assert.Equal(new[] { "MiniMission 1 START", "MiniMission 1 COMPLETE", "MiniMission 2 START", "MiniMission 2 FAIL",
-            "MiniMission 3 START", "MiniMission 3 CANCEL", "MiniMission 4 START", "MiniMission 4 ABANDONED" }, UserAnalytics.Sent);
+            "MiniMission 3 START", "MiniMission 3 CANCEL", "MiniMission 4 START", "MiniMission 4 ABANDONED",
+            "MiniMission 5 START", "MiniMission 5 COMPLETE" }, UserAnalytics.Sent);
     }
 
     [Fact]
