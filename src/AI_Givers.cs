@@ -10,7 +10,6 @@ public class AI_Givers : MonoBehaviour
     public Transform target;
     private CharAbout character;
     private Transform giverPos;
-    private CharacterInfo sd;
     private WlkrMainCtrl walker;
     float dist;
     private bool moveToPos;
@@ -25,16 +24,10 @@ public class AI_Givers : MonoBehaviour
 
     void Update()
     {
-        float PosX;
-        float PosY;
-        float PosZ;
         Vector3 posStart = startPos.position;
-        PosX = posStart.x;
-        PosY = posStart.y;
-        PosZ = posStart.z;
         Vector3 vgiver = giverPos.position;
         // Squared distance, so 2.5 and 1.6 correspond to about 1.58 and 1.26 units.
-        dist = (vgiver.x - PosX) * (vgiver.x - PosX) + (vgiver.y - PosY) * (vgiver.y - PosY) + (vgiver.z - PosZ) * (vgiver.z - PosZ); 
+        dist = (vgiver.x - posStart.x) * (vgiver.x - posStart.x) + (vgiver.y - posStart.y) * (vgiver.y - posStart.y) + (vgiver.z - posStart.z) * (vgiver.z - posStart.z); 
 
         // The gap between the start and stop thresholds stops the walker toggling every frame near
         // the edge.

@@ -138,8 +138,6 @@ namespace UnityEngine
 
     public sealed class HideInInspector : Attribute { }
 
-    public struct CharacterInfo { }
-
     public sealed class TextAsset : Object
     {
         public string text;
