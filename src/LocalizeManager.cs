@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
@@ -56,23 +55,21 @@ public class LocalizeManager : MonoBehaviour {
     private void SetLocXML(string curLang) { // Устанавливает перевод из XML
         XmlDocument xmlDoc = new XmlDocument();
         // The bundled LOCtext resource is parsed fresh on every call.
-        xmlDoc.LoadXml((Resources.Load("LOCtext")).ToString()); // Загружаем XML
+        xmlDoc.LoadXml(Resources.Load("LOCtext").ToString()); // Загружаем XML
 
         // Takes the first child of the second top-level node, so the file must begin with a
         // declaration before its root element.
-        XmlNode rootNode = xmlDoc.ChildNodes.Item(1).ChildNodes.Item(0); ; // "El" element
+        XmlNode rootNode = xmlDoc.ChildNodes.Item(1).ChildNodes.Item(0); // "El" element
         foreach (XmlNode xmlnode in rootNode.ChildNodes) // for every full node : <TextKey key="get">
         {
             if (xmlnode.LocalName == "TextKey") {
                 string _key = xmlnode.Attributes.GetNamedItem("key").Value; // in key = ""
 
-                string _val;
                 // Keys are overwritten, not cleared, so a key with no entry for this language
                 // keeps any text stored earlier.
                 foreach (XmlNode xmlkey in xmlnode) {
                     if (xmlkey.LocalName == curLang) {
-                        _val = xmlkey.InnerText;
-                        _content[_key] = _val;
+                        _content[_key] = xmlkey.InnerText;
                     }
                 }
             }
