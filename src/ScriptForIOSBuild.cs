@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Deletes its whole GameObject on its first frame, taking Objects with it only if they are its

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Buttons to try AudioController play modes.
@@ -11,7 +10,7 @@ public class TestAudio : MonoBehaviour {
 
     public void Play3DSound(bool unscale) {
         // Flags combine as bits: 1 for 3D, 2 for loop, 4 for unscaled.
-        AudioController.PlaySoundAtPosition(Sound, Target.position, (unscale ? 4 : 0) | (1), 1f, -1f);
+        AudioController.PlaySoundAtPosition(Sound, Target.position, (unscale ? 4 : 0) | 1, 1f, -1f);
     }
 
     public void Play2DSound(bool unscale) {
