@@ -48,16 +48,16 @@ public class StikAnalitics : MonoBehaviour
     void Bind(bool state)
     {
         // Handlers are always removed first so a repeated Bind(true) cannot subscribe twice.
-        OSM.OSMMissionControl.MissionStart -= SendStart;
-        OSM.OSMMissionControl.MissionFail -= SendFail;
-        OSM.OSMMissionControl.MissionCancel -= SendCancel;
-        OSM.OSMMissionControl.MissionComplete -= SendComplete;
+        OSMMissionControl.MissionStart -= SendStart;
+        OSMMissionControl.MissionFail -= SendFail;
+        OSMMissionControl.MissionCancel -= SendCancel;
+        OSMMissionControl.MissionComplete -= SendComplete;
         if (state)
         {
-            OSM.OSMMissionControl.MissionStart += SendStart;
-            OSM.OSMMissionControl.MissionFail += SendFail;
-            OSM.OSMMissionControl.MissionCancel += SendCancel;
-            OSM.OSMMissionControl.MissionComplete += SendComplete;
+            OSMMissionControl.MissionStart += SendStart;
+            OSMMissionControl.MissionFail += SendFail;
+            OSMMissionControl.MissionCancel += SendCancel;
+            OSMMissionControl.MissionComplete += SendComplete;
         }
     }
 

@@ -17,8 +17,8 @@ public class StikGiverArrow : MonoBehaviour
 
     void Start()
     {
-        giversData[0] = giversObj[0].GetComponent<OSM.OSMQuestGiver>();
-        giversData[1] = giversObj[1].GetComponent<OSM.OSMQuestGiver>();
+        giversData[0] = giversObj[0].GetComponent<OSMQuestGiver>();
+        giversData[1] = giversObj[1].GetComponent<OSMQuestGiver>();
         giversTF[0] = giversObj[0].GetComponent<Transform>();
         giversTF[1] = giversObj[1].GetComponent<Transform>();
         StartCoroutine(UpdCor());
@@ -51,7 +51,7 @@ public class StikGiverArrow : MonoBehaviour
             return;
         }
         // Giver 0 wins when both are Ready.
-        if (giversData[0].Info.State == OSM.OSMQuestGiverState.Ready)
+        if (giversData[0].Info.State == OSMQuestGiverState.Ready)
         {
             targetGiverTF = giversTF[0];
             CheckPointArrow.Instance.AddTarget(targetGiverTF);
@@ -59,7 +59,7 @@ public class StikGiverArrow : MonoBehaviour
             arrowEnabled = true;
             return;
         }
-        if (giversData[1].Info.State == OSM.OSMQuestGiverState.Ready)
+        if (giversData[1].Info.State == OSMQuestGiverState.Ready)
         {
             targetGiverTF = giversTF[1];
             CheckPointArrow.Instance.AddTarget(targetGiverTF);
