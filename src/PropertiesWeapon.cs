@@ -19,11 +19,11 @@ public enum StateGun
 {
 busy, ready, reload, betweenshots, empty
 }
-private YieldInstruction YI_ttbs;
-private YieldInstruction YI_ttra;
+private YieldInstruction betweenShotsWait;
+private YieldInstruction reloadWait;
 private bool isInit;
-private YieldInstruction yi_kostil = new WaitForSeconds(0.0001f);
-private StateGun SG;
+private YieldInstruction shortWait = new WaitForSeconds(0.0001f);
+private StateGun state;
 private StateGun prevState;
 private Coroutine curAction;
 public event System.Action<PropertiesWeapon> OnChange;
@@ -41,11 +41,11 @@ set
 /// This getter has side effects: each read either fires a round or, when empty, may start a reload
 /// or play the dry-fire sound. Read it once per trigger pull.
 /// </summary>
-private bool CheckStateGun
+private bool FireIfReady
 {
 get
 	{
-        if (SG == StateGun.ready)
+        if (state == StateGun.ready)
         {
             ViewEffect.SetActive(true);
             PlayAudio(AC_Shot);
@@ -57,19 +57,19 @@ get
             StartCoroutine("TimeToBetweenShot");
             return true;
         }
-        else if (SG == StateGun.empty)
+        else if (state == StateGun.empty)
         {
             CheckIsEmpty();            
             // CheckIsEmpty may have started a reload, so the dry-fire sound plays only if the
             // state is still empty.
-            if (SG == StateGun.empty) PlayAudio(AC_Empty);
+            if (state == StateGun.empty) PlayAudio(AC_Empty);
         }
         return false;
     }
 }
 public bool Shot
 {
-get { return CheckStateGun; }
+get { return FireIfReady; }
 }
 public bool FullAmmo
 {
@@ -83,16 +83,16 @@ public bool IsActive
 {
 get
 	{
-        return SG == StateGun.busy;
+        return state == StateGun.busy;
     }
 }
 public void DeactivePW()
 {
-if(SG != StateGun.busy) gameObject.SetActive(false);
+if(state != StateGun.busy) gameObject.SetActive(false);
 }
 public void ActivePW()
 {
-if(SG == StateGun.busy) gameObject.SetActive(true);
+if(state == StateGun.busy) gameObject.SetActive(true);
 }
 void Awake()
 {
@@ -103,8 +103,8 @@ void OnDisable()
         // Disabling stops all coroutines, which can cut off a reload or a between-shots pause.
         // OnEnable restores the saved state and calls CheckIsEmpty, which restarts the reload if
         // the magazine is still empty.
-        prevState = SG;
-        SG = StateGun.busy;
+        prevState = state;
+        state = StateGun.busy;
     Data.AS.Stop();
     StopAllCoroutines();
 }
@@ -118,17 +118,17 @@ void CheckIsEmpty()
             }
             else
             {
-                SG = StateGun.empty;
+                state = StateGun.empty;
             }
         }
         else
         {
-            SG = StateGun.ready;      
+            state = StateGun.ready;      
         }
 }
 void OnEnable()
 {
-       SG = prevState;
+       state = prevState;
         CheckIsEmpty();
 }
 public void Init()
@@ -139,17 +139,17 @@ public void Init()
     SubType = (WeaponsSubTypes)Info.Type;
     
     prevState = StateGun.ready;
-    SG = StateGun.busy;
+    state = StateGun.busy;
     // An inactive weapon stays busy after Init. Its saved ready state is applied when OnEnable
     // runs.
     if(isActiveAndEnabled)
     {
     prevState = StateGun.ready;
-    SG = StateGun.ready;
+    state = StateGun.ready;
     }
 
-    YI_ttbs = new WaitForSeconds(Info.BetweenShots);
-    YI_ttra = new WaitForSeconds(Info.ReloadTime);
+    betweenShotsWait = new WaitForSeconds(Info.BetweenShots);
+    reloadWait = new WaitForSeconds(Info.ReloadTime);
     isInit = true;
 }
 public void Init(int ammo)
@@ -171,11 +171,11 @@ set
         if (value < 0) value = 0;
         else if (value > Info.MaxCountAmmo) value = Info.MaxCountAmmo;
         CountAmmo = value;
-                if (SG == StateGun.busy)
+                if (state == StateGun.busy)
                 {
                     GunReloadAmmo();
                 }
-                else if (!IsEmpty && SG == StateGun.empty)
+                else if (!IsEmpty && state == StateGun.empty)
                 {
                     curAction = StartCoroutine(ReloadAmmo());
                 }
@@ -221,7 +221,7 @@ public bool IsReloading
 {
 get
 	{
-        return SG == StateGun.reload;
+        return state == StateGun.reload;
     }
 }
 void PlayAudio(AudioClip ac)
@@ -253,16 +253,16 @@ void SetAmmoInCage()
 }
 public void GunReloadAmmo()
 {
-    if (SG == StateGun.busy) return;
+    if (state == StateGun.busy) return;
     SetAmmoInCage();
 
     if (CurrentCountAmmoInCage == 0)
     {
-        SG = StateGun.empty;
+        state = StateGun.empty;
     }
     else
     {
-        SG = StateGun.ready;
+        state = StateGun.ready;
         if(curAction != null)StopCoroutine(curAction);
     }
 
@@ -271,25 +271,25 @@ public void GunReloadAmmo()
 IEnumerator ReloadAmmo()
 {
 // The state becomes reload before the short wait, so shots are refused for the whole reload.
-SG = StateGun.reload;
-yield return yi_kostil;
+state = StateGun.reload;
+yield return shortWait;
 PlayAudio(AC_Reload);
 if (ReloadAmmoAction != null)ReloadAmmoAction();
-yield return YI_ttra;
+yield return reloadWait;
 GunReloadAmmo();
 }
 IEnumerator TimeToBetweenShot()
 {
-SG = StateGun.betweenshots;
-yield return YI_ttbs;
+state = StateGun.betweenshots;
+yield return betweenShotsWait;
 if (IsEmptyCage)
 {
-if (IsEmpty) SG = StateGun.empty;
+if (IsEmpty) state = StateGun.empty;
 else curAction = StartCoroutine(ReloadAmmo());
 }
 else
 {
-SG = StateGun.ready;
+state = StateGun.ready;
 }
 }
 }
