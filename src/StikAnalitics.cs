@@ -7,7 +7,7 @@ using OSM;
 public class StikAnalitics : MonoBehaviour
 {
     private const int MaxCount = 5;
-    public static int osmNumMussion;
+    public static int osmNumMission;
 
     private enum State
     {
@@ -38,11 +38,11 @@ public class StikAnalitics : MonoBehaviour
     bool Check()
     {
         // Past the limit the component unhooks itself, so later missions stop being counted.
-        if (osmNumMussion >= MaxCount && curState != State.START)
+        if (osmNumMission >= MaxCount && curState != State.START)
         {
             Remove();
         }
-        return (osmNumMussion >= MaxCount && curState != State.START);
+        return (osmNumMission >= MaxCount && curState != State.START);
     }
 
     void Bind(bool state)
@@ -71,14 +71,14 @@ public class StikAnalitics : MonoBehaviour
         // after the delayed ad.
         AdGenerator.I.Stop = true;
         // The counter is static, so the five-mission limit holds across scenes and instances.
-        osmNumMussion++;
+        osmNumMission++;
         curState = State.START;
         SendMessage();
     }
 
     void SendMessage()
     {
-        string m = "MiniMission " + osmNumMussion + " " + curState;
+        string m = "MiniMission " + osmNumMission + " " + curState;
         UserAnalytics.PushMessageSent(m);
     }
 

@@ -16,7 +16,7 @@ public class MissionTests : SceneTest
     [Fact]
     public void MissionsAreReportedAndEndedMissionsShowAnAd()
     {
-        StikAnalitics.osmNumMussion = 0;
+        StikAnalitics.osmNumMission = 0;
         UserAnalytics.Sent.Clear();
         int ads = AdGenerator.I.Shown;
         GameObject go = new GameObject("Analytics");
@@ -55,7 +55,7 @@ public class MissionTests : SceneTest
     [Fact]
     public void AnalyticsPastFiveMissionsUnhooksItself()
     {
-        StikAnalitics.osmNumMussion = 5;
+        StikAnalitics.osmNumMission = 5;
         UserAnalytics.Sent.Clear();
         new GameObject("Analytics").AddComponent<StikAnalitics>();
         Frames(1);
