@@ -48,10 +48,10 @@ public class StikBTNpulse : MonoBehaviour {
         pulseOn = false;
         // Cancels any pending restart so each release starts a full 240-second wait.
         CancelInvoke();
-        Invoke("TimerLaunght", 240);
+        Invoke("TimerLaunch", 240);
     }
 
-    void TimerLaunght() {
+    void TimerLaunch() {
         pulseOn = true;
     }
 }
