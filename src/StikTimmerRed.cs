@@ -61,7 +61,7 @@ public class StikTimmerRed : MonoBehaviour {
 
     void Pulse () {
         // Only width pulses, between sizeA and sizeA + sizeB.
-        float sinM = sizeA + Mathf.PingPong(Time.time * speedPulse, sizeB);
-        timmerSliderTF.localScale = new Vector3(sinM, 1.0f, 1.0f);
+        float width = sizeA + Mathf.PingPong(Time.time * speedPulse, sizeB);
+        timmerSliderTF.localScale = new Vector3(width, 1.0f, 1.0f);
     }
 }
