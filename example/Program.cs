@@ -1,5 +1,5 @@
 // Plays the engine's part: builds one scene from the game's scripts, as the game wires them, and
-// runs its frames, playing the player's input where a job waits on it.
+// runs its frames, playing the player's input where a script waits on it.
 using Console = System.Console;
 using OSM;
 using UnityEngine;
