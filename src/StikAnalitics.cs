@@ -78,8 +78,7 @@ public class StikAnalitics : MonoBehaviour
 
     void SendMessage()
     {
-        string m = "MiniMission " + osmNumMission + " " + curState;
-        UserAnalytics.PushMessageSent(m);
+        UserAnalytics.PushMessageSent("MiniMission " + osmNumMission + " " + curState);
     }
 
     void ShowAD()
